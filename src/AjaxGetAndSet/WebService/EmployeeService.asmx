@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="EmployeeService.asmx.cs" Class="AjaxGetAndSet.WebService.EmployeeService" %>
