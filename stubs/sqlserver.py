@@ -58,7 +58,7 @@ class Handler(socketserver.BaseRequestHandler):
     def handle(self):
         try:
             while True:
-                kind, payload, status = None, b'', 0
+                payload, status = b'', 0
                 while not status & 1:
                     kind, status, length = struct.unpack('>BBH4x', self.read(8))
                     payload += self.read(length - 8)
