@@ -12,8 +12,8 @@ namespace AjaxGetAndSet.DAL
     {
         //读取配置文件中的数据库连接字符串
         private static string connectionString = ConfigurationManager.ConnectionStrings["connString"].ToString();
-        //表名只允许普通标识符（可带架构名）
-        private static readonly Regex tableNamePattern = new Regex(@"^[A-Za-z_][A-Za-z0-9_]*(\.[A-Za-z_][A-Za-z0-9_]*)?$");
+        //表名只允许员工表
+        private static readonly Regex tableNamePattern = new Regex(@"^employeeInfo$", RegexOptions.IgnoreCase);
         //排序列只允许普通标识符，可带 asc/desc，可用逗号分隔多列
         private static readonly Regex sortPattern = new Regex(@"^\s*[A-Za-z_][A-Za-z0-9_]*(\s+(asc|desc))?(\s*,\s*[A-Za-z_][A-Za-z0-9_]*(\s+(asc|desc))?)*\s*$", RegexOptions.IgnoreCase);
         /// <summary>
