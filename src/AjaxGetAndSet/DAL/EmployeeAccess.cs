@@ -42,7 +42,7 @@ namespace AjaxGetAndSet.DAL
                                 "select row_number() over(order by " +
                                 strSortFile + ") as newRow,* from " +
                tableName + ")select * from Employee where newRow  between " +
-               ((Convert.ToInt32(pageIndex) - 1) * Convert.ToInt32(pageSize) + 1) + " and  " + Convert.ToInt32(pageIndex) * Convert.ToInt32(pageSize) + "";
+               ((Convert.ToInt32(pageIndex) - 1) * Convert.ToInt32(pageSize) + 1) + " and  " + Convert.ToInt32(pageIndex) * Convert.ToInt32(pageSize);
                 SqlCommand cmd = new SqlCommand(strSql, conn);
                 conn.Open();
                 using (SqlDataAdapter sda = new SqlDataAdapter(cmd))
@@ -64,8 +64,7 @@ namespace AjaxGetAndSet.DAL
                 string strSql = "select count(*) from employeeInfo";
                 SqlCommand cmd = new SqlCommand(strSql, conn);
                 conn.Open();
-                int totleNumber = (Int32)cmd.ExecuteScalar();
-                return totleNumber;
+                return (Int32)cmd.ExecuteScalar();
             }
         }
 
