@@ -1,5 +1,5 @@
 #!/bin/bash
-# Starts the program as start.sh does and calls each job over HTTP; the page through headless chromium.
+# Starts the program as start.sh does and calls each web method over HTTP; the page through headless chromium.
 cd "$(dirname "$0")/.." || exit 1
 ./start.sh & app=$!
 u=http://127.0.0.1:8080/WebService/EmployeeService.asmx
